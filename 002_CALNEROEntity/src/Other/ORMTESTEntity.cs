@@ -100,11 +100,11 @@ namespace CALNERO.Entity.Other
             // Create also fills the modify fields, so a new row starts with creation and
             // modification stamped together; the two DateTime.Now reads may differ by a few ticks.
             this.createdate = DateTime.Now;
-            this.createuserid = "OperatorProvider.Provider.Current().UserId";
-            this.createusername = "OperatorProvider.Provider.Current().UserName";
+            this.createuserid = OperatorProvider.Provider.Current().UserId;
+            this.createusername = OperatorProvider.Provider.Current().UserName;
             this.modifydate = DateTime.Now;
-            this.modifyuserid = "OperatorProvider.Provider.Current().UserId";
-            this.modifyusername = "OperatorProvider.Provider.Current().UserId";
+            this.modifyuserid = OperatorProvider.Provider.Current().UserId;
+            this.modifyusername = OperatorProvider.Provider.Current().UserName;
         }
         /// <summary>
         /// 修改

@@ -1,5 +1,4 @@
 using CALNERO.Data;
-using EC.Util;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System;
 using System.Collections;

@@ -1,5 +1,4 @@
 using EC.Licence;
-using EC.Util;
 using System;
 using System.Data;
 namespace System.Data
