@@ -188,7 +188,7 @@ namespace CALNERO.Data
         /// </summary>
         public int ExecuteProc(string procName, List<MyParameter> InParameters)
         {
-            MyParameter OutParameter = new MyParameter(DBChar + "ReturnValue", DbType.Decimal, 10, -1);
+            MyParameter OutParameter = new MyParameter("ReturnValue", DbType.Decimal, 10, -1);
             int rowsAffected = 0;
             int retVal = FormatCom.ToInt(ExecuteProc(procName, InParameters, OutParameter, ref rowsAffected));
             if (rowsAffected > 0)

@@ -304,7 +304,7 @@ namespace System.Data
         /// <returns></returns>
         public static decimal ExecuteSpReturnId(string storedProcName,List<MyParameter> InParameters)
         {
-            MyParameter OutParameter = new MyParameter(DBChar + "ReturnValue", DbType.Decimal, 10, -1);
+            MyParameter OutParameter = new MyParameter("ReturnValue", DbType.Decimal, 10, -1);
             int rowsAffected = 0;
             int retId = FormatCom.ToInt(ExecuteSp(storedProcName, InParameters, OutParameter, ref rowsAffected));
             if (rowsAffected > 0)
