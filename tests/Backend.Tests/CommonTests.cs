@@ -32,13 +32,13 @@ namespace Backend.Tests
             Assert.Equal("d6,d0,41", Common.ToHex("中A", "GB2312", true));
             Assert.Equal("d6d020", Common.ToHex("中", "GB2312", false));
             Assert.Equal("中A", Common.UnHex("d6,d0,41", "GB2312"));
+            Assert.Equal("\tA", Common.UnHex(Common.ToHex("\tA", "GB2312", false), "GB2312"));
         }
 
         [Fact]
-        public void UnHexCompletesAnOddDigitWithASpaceAndRefusesBadInput()
+        public void UnHexReadsALoneLastDigitAsAByteAndRefusesBadInput()
         {
-            // The padding "20" is appended to the odd digits, so the lone digit pairs with its "2".
-            Assert.Equal("A\"", Common.UnHex("41 2", "GB2312"));
+            Assert.Equal("A\u0002", Common.UnHex("41 2", "GB2312"));
             Assert.Throws<ArgumentException>(() => Common.UnHex("4G", "GB2312"));
             Assert.Throws<ArgumentNullException>(() => Common.UnHex(null, "GB2312"));
         }
@@ -78,9 +78,14 @@ namespace Backend.Tests
         [Fact]
         public void CheckCodeHasDigitsAndCapitalsOnly()
         {
-            string code = Common.GetCheckCode(40);
-            Assert.Equal(40, code.Length);
+            string code = Common.GetCheckCode(400);
+            Assert.Equal(400, code.Length);
             Assert.Matches("^[0-9A-Z]+$", code);
+            // Both odd and even digits and letters appear.
+            Assert.Matches("[13579]", code);
+            Assert.Matches("[02468]", code);
+            Assert.Matches("[BDFHJLNPRTVXZ]", code);
+            Assert.Matches("[ACEGIKMOQSUWY]", code);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Backend.Tests
         [Fact]
         public void StringEscapesInOrder()
         {
-            Assert.Equal("<", FormatCom.String("&amp;lt;"));
+            Assert.Equal("&lt;", FormatCom.String("&amp;lt;"));
             Assert.Equal("a＇b \"c\"\n", FormatCom.String("a''b&nbsp;&quot;c&quot;<br>"));
             Assert.Equal("", FormatCom.ToString(null));
         }

@@ -18,9 +18,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void DecodeOfBadInputReturnsTheErrorMessage()
+        public void DecodeOfBadInputReturnsNull()
         {
-            Assert.NotEqual("", SecurityUnit.Decode("not base64!", "k1"));
+            Assert.Null(SecurityUnit.Decode("not base64!", "k1"));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Backend.Tests
@@ -19,10 +20,20 @@ namespace Backend.Tests
             Assert.False(VerifyUnit.IsDecimal("3."));
             Assert.True(VerifyUnit.IsMobile("13812345678"));
             Assert.False(VerifyUnit.IsMobile("12812345678"));
+            Assert.False(VerifyUnit.IsMobile("138123456789"));
+            Assert.False(VerifyUnit.IsMobile("13812345678x"));
             Assert.True(VerifyUnit.IsTel("+86 010-12345678"));
             Assert.False(VerifyUnit.IsTel("01012345678"));
             Assert.True(VerifyUnit.CheckIp("192.168.01.255"));
             Assert.False(VerifyUnit.CheckIp("256.1.1.1"));
+        }
+
+        [Fact]
+        public void EmailCheckEndsQuicklyOnALongBadAddress()
+        {
+            Task<bool> check = Task.Run(() => VerifyUnit.IsEmail(new string('a', 40) + "!"));
+            Assert.True(check.Wait(TimeSpan.FromSeconds(5)));
+            Assert.False(check.Result);
         }
 
         [Fact]
@@ -33,7 +44,7 @@ namespace Backend.Tests
             Assert.False(VerifyUnit.CheckIDCard("110105194912310021"));
             Assert.False(VerifyUnit.CheckIDCard("99010519491231002X"));
             Assert.False(VerifyUnit.CheckIDCard("11010519491331002X"));
-            // The 15-digit form's two-digit year is read by the culture of the host, here Chinese.
+            // The 15-digit form reads its birth as yy-MM-dd under any culture of the host, here Chinese.
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
             try

@@ -30,10 +30,10 @@ namespace System
                 // including missing rights, returns false and does not throw.
                 RegistryKey rkLocalMachine = Registry.LocalMachine;
                 //打开HKey_Local_Machine下的SOFTWARE  
-                RegistryKey rkSoftware = rkLocalMachine.OpenSubKey("SOFTWARE", true);
+                using (RegistryKey rkSoftware = rkLocalMachine.OpenSubKey("SOFTWARE", true))
                 // CreateSubKey opens the subkey if it exists, so repeated calls reuse the same
                 // key.
-                RegistryKey rkEasy = rkSoftware.CreateSubKey(KeyFile);
+                using (RegistryKey rkEasy = rkSoftware.CreateSubKey(KeyFile))
                 //获取SOFTWARE下面名字为KeyFile的子键,如果没有，则创建它  
                 rkEasy.SetValue(key, tovalue); //给该子键的key赋值为tovalue  
                 return true;
@@ -55,9 +55,9 @@ namespace System
             {
                 RegistryKey rkLocalMachine = Registry.LocalMachine;
                 //打开HKey_Local_Machine下的SOFTWARE  
-                RegistryKey rkSoftware = rkLocalMachine.OpenSubKey("SOFTWARE", true);
+                using (RegistryKey rkSoftware = rkLocalMachine.OpenSubKey("SOFTWARE"))
                 // If the subkey does not exist, "" is returned.
-                RegistryKey rkEasy = rkSoftware.OpenSubKey(KeyFile, true);
+                using (RegistryKey rkEasy = rkSoftware.OpenSubKey(KeyFile))
                 if (rkEasy != null)
                 {
                     // A missing value makes GetValue return null, and ToString then throws. The
@@ -147,9 +147,9 @@ namespace System
             string str = "";
             for (int i = 0; i < bytes.Length; i++)
             {
-                // Bytes are printed without zero padding, so 0x0A becomes "a" and not "0a". The
-                // whole result is lower-cased.
-                str += string.Format("{0:X}", bytes[i]);
+                // Each byte is printed as two digits, so 0x0A becomes "0a". The whole result is
+                // lower-cased.
+                str += string.Format("{0:X2}", bytes[i]);
                 if (fenge && (i != bytes.Length - 1))
                 {
                     str += string.Format("{0}", ",");
@@ -175,8 +175,8 @@ namespace System
             hex = hex.Replace(" ", "");
             if (hex.Length % 2 != 0)
             {
-                // An odd leftover digit is completed with "20", the space byte.
-                hex += "20";//空格
+                // A lone last digit is read as a byte of its own.
+                hex = hex.Insert(hex.Length - 1, "0");
             }            // 需要将 hex 转换成 byte 数组。             
             byte[] bytes = new byte[hex.Length / 2];
 
@@ -430,12 +430,12 @@ namespace System
                     // are never negative.
                     int g = BitConverter.ToInt32(buffer, 0) & int.MaxValue;
                     // The parity of g chooses between a digit and an uppercase letter from
-                    // 'A'..'Z'.
+                    // 'A'..'Z'; the rest of g picks which one.
                     if (g % 2 == 0)
                     {
-                        c = (char)('0' + (char)(g % 10));
+                        c = (char)('0' + (char)(g / 2 % 10));
                     }
-                    else { c = (char)('A' + (char)(g % 26)); }
+                    else { c = (char)('A' + (char)(g / 2 % 26)); }
                     str += c.ToString();
                 }
             }

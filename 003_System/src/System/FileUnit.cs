@@ -95,7 +95,7 @@ namespace System
                 {
                     //拷贝文件之前要先判断文件所在的目录是否存在
                     string destDir = GetDirectory(destFileName);//取得目录
-                    bool iscreateDir = CreateDir(destDir);//创建目录
+                    bool iscreateDir = destDir == "" || CreateDir(destDir);//创建目录，无目录部分时为当前目录
                     if (iscreateDir)
                     {
                         File.Copy(sourceFileName, destFileName);

@@ -233,14 +233,14 @@ namespace System
             // Null becomes the empty string, so callers always get a non-null result.
             if (str != null)
             {
-                // Replacements run in order, and later ones see the output of earlier ones. For
-                // example "&amp;lt;" first becomes "&lt;" and then "<".
-                str = str.Replace("&amp;", "&");
+                // Replacements run in order. "&amp;" is decoded last, so "&amp;lt;" becomes "&lt;"
+                // and is not decoded again.
                 str = str.Replace("&nbsp;", " ");
                 str = str.Replace("<br>", "\n");
                 str = str.Replace("&gt;", ">");
                 str = str.Replace("&lt;", "<");
                 str = str.Replace("&quot;", "\"");
+                str = str.Replace("&amp;", "&");
                 // Doubled quotes are collapsed before the next step. So "''" ends as one
                 // full-width quote and not two.
                 str = str.Replace("''", "'");

@@ -191,7 +191,7 @@ namespace System
             catch (Exception e)
             {
                 LogUnit.Error(e.Message);
-                return e.Message;
+                return null;
             }
         }
 
@@ -233,7 +233,7 @@ namespace System
             catch (Exception e)
             {
                 LogUnit.Error(e.Message);
-                return e.Message;
+                return null;
             }
         }
 

@@ -15,7 +15,7 @@ namespace System
         /// <returns>是Email格式,返回true. 不是Email格式，返回false</returns>
         public static bool IsEmail(string EmailStr)
         {
-            string regexString = @"^([a-zA-Z0-9]+[_|\-|\.]?)*[a-zA-Z0-9]+@([a-zA-Z0-9]+[_|\-|\.]?)*[a-zA-Z0-9]+\.[a-zA-Z]{2,3}$";
+            string regexString = @"^[a-zA-Z0-9]+([_\-\.][a-zA-Z0-9]+)*@[a-zA-Z0-9]+([_\-\.][a-zA-Z0-9]+)*\.[a-zA-Z]{2,}$";
 
             if (EmailStr == "" || EmailStr == null)
             {
@@ -87,7 +87,7 @@ namespace System
         /// <returns>是手机号格式,返回true. 不是手机号格式，返回false</returns>
         public static bool IsMobile(string MobileStr)
         {
-            Regex rg = new Regex("^[1]+[3,5,7,8]+\\d{9}",  RegexOptions.Compiled|RegexOptions.IgnoreCase);
+            Regex rg = new Regex("^1[3578]\\d{9}$",  RegexOptions.Compiled|RegexOptions.IgnoreCase);
             if (MobileStr != "" && MobileStr != null)
             {
                 if (rg.IsMatch(MobileStr.Trim()))
@@ -234,11 +234,10 @@ namespace System
             {
                 return false;
             }//省份验证
-            // The 6 birth digits yyMMdd become yy-MM-dd, and the two-digit year is interpreted by
-            // DateTime.TryParse.
+            // The 6 birth digits yyMMdd become yy-MM-dd, read in that order whatever the culture.
             string birth = Id.Substring(6, 6).Insert(4, "-").Insert(2, "-");
             DateTime time = new DateTime();
-            if (DateTime.TryParse(birth, out time) == false)
+            if (DateTime.TryParseExact(birth, "yy-MM-dd", Globalization.CultureInfo.InvariantCulture, Globalization.DateTimeStyles.None, out time) == false)
             {
                 return false;
             }//生日验证
