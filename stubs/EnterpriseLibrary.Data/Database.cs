@@ -104,16 +104,23 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public DataSet ExecuteDataSet(DbCommand command)
         {
-            return Run(command, () =>
+            return Run(command, () => Fill(command));
+        }
+
+        public DataSet ExecuteDataSet(DbCommand command, DbTransaction transaction)
+        {
+            return Run(command, transaction, () => Fill(command));
+        }
+
+        private DataSet Fill(DbCommand command)
+        {
+            DataSet dataSet = new DataSet();
+            using (DbDataAdapter adapter = factory.CreateDataAdapter())
             {
-                DataSet dataSet = new DataSet();
-                using (DbDataAdapter adapter = factory.CreateDataAdapter())
-                {
-                    adapter.SelectCommand = command;
-                    adapter.Fill(dataSet);
-                }
-                return dataSet;
-            });
+                adapter.SelectCommand = command;
+                adapter.Fill(dataSet);
+            }
+            return dataSet;
         }
 
         private DbCommand CreateCommand(CommandType commandType, string commandText)

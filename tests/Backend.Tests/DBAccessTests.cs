@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Data;
 using CALNERO.Data;
 using Xunit;
@@ -55,6 +56,7 @@ namespace Backend.Tests
             }
 
             Assert.InRange(DBAccess.Now, DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
+            Assert.Equal(1, FormatCom.ToInt(DBAccess.ExecuteScalar("select " + DBAccess.NowStr + " > '2000-01-01'")));
             Assert.Equal("2024-02-29 13:05:09", DBAccess.DateStr(new DateTime(2024, 2, 29, 13, 5, 9)));
         }
 
@@ -63,7 +65,7 @@ namespace Backend.Tests
         {
             Assert.Equal(1, DBAccess.GetMaxID("id", "tabagvcar"));
             Assert.Null(DBAccess.ExecuteScalar("select aGVNo from tabagvcar"));
-            Assert.Null(DBAccess.QueryReader("select nosuch from tabagvcar"));
+            Assert.ThrowsAny<Exception>(() => DBAccess.QueryReader("select nosuch from tabagvcar"));
             Assert.ThrowsAny<Exception>(() => DBAccess.Query("select nosuch from tabagvcar"));
             Assert.ThrowsAny<Exception>(() => DBAccess.ExecuteSql("update nosuch set a = 1"));
             Assert.Equal("1970-01-01 00:00:00", DBAccess.DateStr(""));
@@ -109,6 +111,15 @@ namespace Backend.Tests
             };
             Assert.False(DBAccess.ExecuteSql(failing));
             Assert.Equal(0, Count("aGVNo in ('H2', 'H3')"));
+
+            // Statements that rest on each other run in the order they were added.
+            OrderedDictionary ordered = new OrderedDictionary
+            {
+                { "insert into tabagvcar(aGVNo) values (@no)", Parameters(new MyParameter("no", DbType.String, "O1")) },
+                { "update tabagvcar set iState = 6 where aGVNo = @no", Parameters(new MyParameter("no", DbType.String, "O1")) }
+            };
+            Assert.True(DBAccess.ExecuteSql(ordered));
+            Assert.Equal(1, Count("aGVNo = 'O1' and iState = 6"));
         }
 
         [Fact]

@@ -15,6 +15,7 @@ namespace Backend.Tests
         public EasyOrmTests()
         {
             orm.DeleteByWhere("1 = 1");
+            orm.ExecuteSql("create or replace procedure sp_test_agv_add(in p_no varchar(50), out ReturnValue decimal(10,0)) begin insert into tabagvcar(aGVNo) values (p_no); set ReturnValue = last_insert_id(); end");
         }
 
         private int Insert(string no, int state)
@@ -108,25 +109,34 @@ namespace Backend.Tests
         {
             IEeasyOrm<AGVCarEntity> committing = OrmFactory.CreateOrm<AGVCarEntity>();
             DbTransaction transaction = committing.BeginTrans();
+            DbConnection connection = transaction.Connection;
             committing.Insert(new AGVCarEntity { aGVNo = "C1" });
             IEeasyOrm<AGVCarEntity> joined = OrmFactory.CreateOrm<AGVCarEntity>();
             joined.AddTrans(transaction);
             joined.ExecuteSql("insert into tabagvcar(aGVNo) values ('C2')");
             Assert.Equal(1, committing.Commit());
+            Assert.Equal(ConnectionState.Closed, connection.State);
             Assert.Equal(2, orm.FindList("aGVNo in ('C1', 'C2')", "").Count);
 
             IEeasyOrm<AGVCarEntity> rollingBack = OrmFactory.CreateOrm<AGVCarEntity>();
             rollingBack.BeginTrans();
-            rollingBack.Insert(new AGVCarEntity { aGVNo = "R1" });
+            int inside = rollingBack.Insert(new AGVCarEntity { aGVNo = "R1" });
+            // Reads and procedures of the same instance run inside its transaction.
+            Assert.Equal("R1", rollingBack.FindEntity(inside).aGVNo);
+            rollingBack.ExecuteProc("sp_test_agv_add", new List<MyParameter> { new MyParameter("p_no", DbType.String, "R2") });
             rollingBack.ExecuteSql("delete from tabagvcar");
             rollingBack.Rollback();
             Assert.Equal(new[] { "C1", "C2" }, orm.FindList("", "aGVNo").ConvertAll(c => c.aGVNo));
+
+            // Once the transaction has ended, the same instance runs on its own connections again.
+            committing.Insert(new AGVCarEntity { aGVNo = "C3" });
+            rollingBack.Insert(new AGVCarEntity { aGVNo = "C4" });
+            Assert.Equal(4, orm.FindList("", "").Count);
         }
 
         [Fact]
         public void StoredProcedures()
         {
-            orm.ExecuteSql("create or replace procedure sp_test_agv_add(in p_no varchar(50), out ReturnValue decimal(10,0)) begin insert into tabagvcar(aGVNo) values (p_no); set ReturnValue = last_insert_id(); end");
             orm.ExecuteSql("create or replace procedure sp_test_agv_clear() begin delete from tabagvcar; end");
 
             int id = orm.ExecuteProc("sp_test_agv_add", new List<MyParameter> { new MyParameter("p_no", DbType.String, "S1") });

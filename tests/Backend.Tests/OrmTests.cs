@@ -100,6 +100,31 @@ namespace Backend.Tests
             Assert.Equal("S'1", orm.FindEntity(car.id).aGVNo);
         }
 
+        [TableName("t_test_keyed")]
+        public class KeyedEntity
+        {
+            public int id { get; set; }
+            [TableKey("key")]
+            [FieldName("keyed_code", "String")]
+            public string code { get; set; }
+            public string keyedname { get; set; }
+        }
+
+        [Fact]
+        public void KeyMappedToAnotherColumnAndIdLeftAlone()
+        {
+            DBAccess.ExecuteSql("create table if not exists t_test_keyed (id int auto_increment primary key, keyed_code varchar(20), keyedname varchar(50))");
+            DBAccess.ExecuteSql("delete from t_test_keyed");
+            Orm<KeyedEntity> keyed = new Orm<KeyedEntity>();
+            int id = keyed.Insert(new KeyedEntity { code = "K1", keyedname = "a" });
+            Assert.Equal(1, keyed.Update(new KeyedEntity { id = id, code = "K1", keyedname = "b" }));
+            Assert.Equal("b", keyed.FindEntity("K1").keyedname);
+            // The text form leaves id alone too, as the parameter form does.
+            Assert.Equal(1, keyed.ExecuteSql(keyed.UpdateSql(new KeyedEntity { code = "K1", keyedname = "c" })));
+            Assert.Equal(id, keyed.FindEntity("K1").id);
+            Assert.Equal(1, keyed.Delete("K1"));
+        }
+
         [Fact]
         public void EachEntityReadsAndWritesItsOwnTable()
         {

@@ -22,6 +22,7 @@ namespace CALNERO.Data
         const string PagestoredProcName = "Sp_BasePager";
         Database db = null;
         DbTransaction dbtran = null;
+        DbConnection dbconn = null;
         public EasyOrmSqlImple(string dbchar)
         {
             db = DatabaseFactory.CreateDatabase();
@@ -33,6 +34,7 @@ namespace CALNERO.Data
             DbConnection conn = db.CreateConnection();
             conn.Open();
             dbtran = conn.BeginTransaction();
+            dbconn = conn;
 
             DbConnection _conn = dbtran.Connection;
             if (_conn.State == ConnectionState.Closed)
@@ -45,6 +47,7 @@ namespace CALNERO.Data
         public void AddTrans(DbTransaction _dbtran)
         {
             dbtran = _dbtran;
+            dbconn = _dbtran.Connection;
         }
         public int Commit()
         {
@@ -75,9 +78,10 @@ namespace CALNERO.Data
         }
         public void Close()
         {
-            DbConnection _conn = dbtran.Connection;
+            DbConnection _conn = dbconn;
             if (_conn != null && _conn.State != ConnectionState.Closed)
                 _conn.Close();
+            dbtran = null;
         }
         #endregion
 
@@ -209,7 +213,7 @@ namespace CALNERO.Data
             BuildDBParameter(db, dbCommand, InParameters);
             db.AddOutParameter(dbCommand, DBChar + OutParameter.ParameterName, OutParameter.Dbtype, OutParameter.Size);
             dbCommand.CommandTimeout = defOuttime;
-            rowsAffected = db.ExecuteNonQuery(dbCommand);
+            rowsAffected = dbtran == null ? db.ExecuteNonQuery(dbCommand) : db.ExecuteNonQuery(dbCommand, dbtran);
             return db.GetParameterValue(dbCommand, DBChar + OutParameter.ParameterName);
         }
         #endregion
@@ -347,7 +351,7 @@ namespace CALNERO.Data
             {
                 DbCommand dbCommand = db.GetSqlStringCommand(sql);
                 dbCommand.CommandTimeout = defOuttime;
-                DataSet dataSet = db.ExecuteDataSet(dbCommand);
+                DataSet dataSet = dbtran == null ? db.ExecuteDataSet(dbCommand) : db.ExecuteDataSet(dbCommand, dbtran);
                 return ResultTable(dataSet);
             }
             catch (System.Exception ex)
@@ -457,7 +461,7 @@ namespace CALNERO.Data
                 outPramList.Add(new MyParameter("p_totalRecords", DbType.Int32, PageIndex));
                 BuildDBOutParameter(db, commCondition, outPramList);
                 commCondition.CommandTimeout = Times;
-                DataSet dataSetCondition = db.ExecuteDataSet(commCondition);
+                DataSet dataSetCondition = dbtran == null ? db.ExecuteDataSet(commCondition) : db.ExecuteDataSet(commCondition, dbtran);
                 allCount = FormatCom.ToInt(db.GetParameterValue(commCondition, DBChar + outPramList[0].ParameterName));
                 return dataSetCondition;
             }

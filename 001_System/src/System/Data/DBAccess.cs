@@ -180,7 +180,7 @@ namespace System.Data
                         SQL = "getdate()";
                         break;
                     case DataBaseType.MySql:
-                        SQL = "now(); ";
+                        SQL = "now() ";
                         break;
                     case DataBaseType.DB2:
                         SQL = "";
@@ -479,8 +479,8 @@ namespace System.Data
         /// <summary>
         /// 执行多条SQL语句，实现数据库事务。
         /// </summary>
-        /// <param name="SQLStringList">带参数的SQL语句</param>		
-        public static bool ExecuteSql(Hashtable SQLStringList)
+        /// <param name="SQLStringList">带参数的SQL语句，按字典的次序执行（OrderedDictionary 保持加入的次序）</param>		
+        public static bool ExecuteSql(IDictionary SQLStringList)
         { 
             Database db = DatabaseFactory.CreateDatabase();
             using (DbConnection connection =db.CreateConnection())
@@ -767,7 +767,7 @@ namespace System.Data
             catch (Exception ex)
             {
                 LogUnit.Error(typeof(DBAccess), strSql + " " + ex.ToString());
-                return null;
+                throw ex;
             }
         }
         /// <summary>
@@ -788,7 +788,7 @@ namespace System.Data
             catch (Exception ex)
             {
                 LogUnit.Error(typeof(DBAccess), strSql + " " + ex.ToString());
-                return null;
+                throw ex;
             }
         }
 
@@ -811,7 +811,7 @@ namespace System.Data
             catch (Exception ex)
             {
                 LogUnit.Error(typeof(DBAccess), strSql + " " + ex.ToString());
-                return null;
+                throw ex;
             }
         }
 
@@ -834,7 +834,7 @@ namespace System.Data
             catch (Exception ex)
             {
                 LogUnit.Error(typeof(DBAccess), storedProcName + " " + ex.ToString());
-                return null;
+                throw ex;
             }
         }
 

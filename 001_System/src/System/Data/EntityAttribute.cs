@@ -29,7 +29,7 @@ namespace System.Data
                      {
                          TableKeyAttribute newatt = attr as TableKeyAttribute;
                          if(newatt!=null)
-                         return p.Name;
+                         return GetFieldName(p);
                      }
                  }
              }

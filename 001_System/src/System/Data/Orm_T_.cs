@@ -148,10 +148,10 @@ namespace System.Data
                             case "Int32":
                             case "Int64":
                                case "long":
-                                wherestr = wherestr + p.Name + "=" + p.GetValue(entity,null);
+                                wherestr = wherestr + EntityAttribute.GetFieldName(p) + "=" + p.GetValue(entity,null);
                                 break;
                             default:
-                                wherestr = wherestr + p.Name + "='" + EscapeSqlValue(p.GetValue(entity, null)) + "'";
+                                wherestr = wherestr + EntityAttribute.GetFieldName(p) + "='" + EscapeSqlValue(p.GetValue(entity, null)) + "'";
                                 break;
                         }
                         continue; 
@@ -196,16 +196,16 @@ namespace System.Data
                             case "Int32":
                             case "Int64":
                             case "Long":
-                                wherestr = wherestr + p.Name + "=" + p.GetValue(entity, null);
+                                wherestr = wherestr + EntityAttribute.GetFieldName(p) + "=" + p.GetValue(entity, null);
                                 break;
                             default:
-                                wherestr = wherestr + p.Name + "='" + EscapeSqlValue(p.GetValue(entity, null)) + "'";
+                                wherestr = wherestr + EntityAttribute.GetFieldName(p) + "='" + EscapeSqlValue(p.GetValue(entity, null)) + "'";
                                 break;
                         }
                         continue;
                     }
                     //非主键更新
-                  
+                    if (p.Name.ToLower().CompareTo("id") == 0) continue;
                     string dbfiledname = EntityAttribute.GetFieldName(p);
                     if (dbfiledname == "-") continue;
                     switch (EntityAttribute.GetFieldType(p))
