@@ -215,10 +215,10 @@ namespace System
         /// <returns>返回字符串的longt长度</returns>
         public static int GetGB2312Len(string Instr)
         {
-            Encoding bigEndian = Encoding.GetEncoding("GB2312");
+            Encoding gb2312 = Encoding.GetEncoding("GB2312");
             // Returns the byte count under GB2312: ASCII counts 1 and a Chinese character counts
             // 2, so "中a" gives 3.
-            return bigEndian.GetBytes(Instr).Length;
+            return gb2312.GetBytes(Instr).Length;
         }
         /// <summary>
         /// 截取字符串

@@ -602,18 +602,18 @@ namespace System
         {
             // The control found must be a TextBox. A missing control makes the cast yield null,
             // and the Text access then throws.
-            TextBox linkconnectId = (TextBox)e.Row.FindControl(controlName);
-            string zindex = "0.";
-            decimal tt = 0;
+            TextBox textBox = (TextBox)e.Row.FindControl(controlName);
+            string format = "0.";
+            decimal number = 0;
             // Blank or non-numeric text is rewritten as 0 in the chosen format.
-            decimal.TryParse(linkconnectId.Text.Trim(), out tt);
+            decimal.TryParse(textBox.Text.Trim(), out number);
             // Builds "0." followed by count zeros. Count 2 gives "0.00", so 3.456 shows as "3.46".
             // With count 0 the pattern "0." drops the point, so 3.5 shows as "4".
             for (int i = 0; i < count; i++)
             {
-                zindex = zindex + "0";
+                format = format + "0";
             }
-            linkconnectId.Text = tt.ToString(zindex);
+            textBox.Text = number.ToString(format);
         }
         /// <summary>
         /// 改写GridView中的小数显示格式，保留 count 位
@@ -624,21 +624,21 @@ namespace System
         /// <param name="tf">是否取绝对值（true 取绝对值）</param>
         public static void KeepDigit(GridViewRowEventArgs e, string controlName, int count, bool tf)
         {
-            TextBox linkconnectId = (TextBox)e.Row.FindControl(controlName);
-            string zindex = "0.";
-            decimal tt = 0;
-            decimal.TryParse(linkconnectId.Text.Trim(), out tt);
+            TextBox textBox = (TextBox)e.Row.FindControl(controlName);
+            string format = "0.";
+            decimal number = 0;
+            decimal.TryParse(textBox.Text.Trim(), out number);
             // When tf is true, a negative value is shown by its absolute value: -12.3 with count 2
             // gives "12.30".
-            if (tf && tt < 0)
+            if (tf && number < 0)
             {
-                tt = decimal.Negate(tt);
+                number = decimal.Negate(number);
             }
             for (int i = 0; i < count; i++)
             {
-                zindex = zindex + "0";
+                format = format + "0";
             }
-            linkconnectId.Text = tt.ToString(zindex);
+            textBox.Text = number.ToString(format);
         }
 
         /// <summary>
@@ -651,16 +651,16 @@ namespace System
         {
             // cellNum must be a valid index into the row's cells.
             string text = e.Row.Cells[cellNum].Text;
-            string zindex = "0.";
-            decimal tt = 0;
+            string format = "0.";
+            decimal number = 0;
             // Non-numeric cell text, for example a header or "&nbsp;", parses as 0 and shows as a
             // formatted zero.
-            decimal.TryParse(text.Trim(), out tt);
+            decimal.TryParse(text.Trim(), out number);
             for (int i = 0; i < count; i++)
             {
-                zindex = zindex + "0";
+                format = format + "0";
             }
-            e.Row.Cells[cellNum].Text = tt.ToString(zindex);
+            e.Row.Cells[cellNum].Text = number.ToString(format);
             // The format always prints at least one digit. The fallback to "0" only covers an
             // empty result.
             if (e.Row.Cells[cellNum].Text == "")
@@ -678,19 +678,19 @@ namespace System
         public static void KeepDigit(GridViewRowEventArgs e, int cellNum, int count,bool tf)
         {
             string text = e.Row.Cells[cellNum].Text;
-            string zindex = "0.";
-            decimal tt = 0;
-            decimal.TryParse(text.Trim(), out tt);
+            string format = "0.";
+            decimal number = 0;
+            decimal.TryParse(text.Trim(), out number);
             // Only negatives are flipped, so a zero or positive value is left unchanged.
-            if (tf&& tt <0)
+            if (tf&& number <0)
             {
-                tt = decimal.Negate(tt);
+                number = decimal.Negate(number);
             }
             for (int i = 0; i < count; i++)
             {
-                zindex = zindex + "0";
+                format = format + "0";
             }
-            e.Row.Cells[cellNum].Text = tt.ToString(zindex);
+            e.Row.Cells[cellNum].Text = number.ToString(format);
             if (e.Row.Cells[cellNum].Text == "")
             {
                 e.Row.Cells[cellNum].Text = "0";
@@ -703,16 +703,15 @@ namespace System
         /// <param name="count">保留的小数点后的位数</param>
         public static string KeepDigit(string numStr, int count)
         {
-            string text = numStr;
-            string zindex = "0.";
-            decimal tt = 0;
+            string format = "0.";
+            decimal number = 0;
             // Text that does not parse is shown as 0 in the requested format.
-            decimal.TryParse(text.Trim(),out tt);
+            decimal.TryParse(numStr.Trim(),out number);
             for (int i = 0; i < count; i++)
             {
-                zindex = zindex + "0";
+                format = format + "0";
             }
-            return tt.ToString(zindex);
+            return number.ToString(format);
         }
         /// <summary>
         /// 数字小数点后保留count位
@@ -721,13 +720,13 @@ namespace System
         /// <param name="count">保留的小数点后的位数</param>
         public static string KeepDigit(decimal inDecdecimal, int count)
         {
-            string zindex = "0.";
+            string format = "0.";
             for (int i = 0; i < count; i++)
             {
-                zindex = zindex + "0";
+                format = format + "0";
             }
             // Decimal formatting rounds half away from zero: 2.345m with count 2 gives "2.35".
-            return inDecdecimal.ToString(zindex);
+            return inDecdecimal.ToString(format);
         }
         /// <summary>
         /// 数字小数点后保留count位
@@ -736,14 +735,14 @@ namespace System
         /// <param name="count">保留的小数点后的位数</param>
         public static string KeepDigit(double indouble, int count)
         {
-            string zindex = "0.";
+            string format = "0.";
             for (int i = 0; i < count; i++)
             {
-                zindex = zindex + "0";
+                format = format + "0";
             }
             // A double formats from its binary value, so halves can round differently than the
             // decimal overload.
-            return indouble.ToString(zindex);
+            return indouble.ToString(format);
         }
         #endregion
     }
