@@ -249,7 +249,7 @@ namespace System
                 TimeSpan ts = endDateTime - begDateTime;
                 return ts.TotalSeconds;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return 0.0;
             }
@@ -266,7 +266,7 @@ namespace System
                 TimeSpan ts = endDateTime - begDateTime;
                 return ts.TotalMinutes;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return 0.0;
             }
@@ -283,7 +283,7 @@ namespace System
                 TimeSpan ts = endDateTime - begDateTime;
                 return ts.TotalHours;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return 0.0;
             }
@@ -299,7 +299,7 @@ namespace System
                 TimeSpan ts = endDateTime - begDateTime;
                 return ts.TotalDays;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return 0.0;
             }

@@ -186,20 +186,19 @@ namespace System
         /// <summary>
         /// 写入，根据文件行
         /// </summary>
-        /// <param name="filepatch"></param>
+        /// <param name="filepath"></param>
         /// <param name="filename"></param>
         /// <param name="txtLines"></param>
         /// <returns></returns>
-        public static bool WritetxtFileLine(string filepatch, string filename, List<string> txtLines)
+        public static bool WritetxtFileLine(string filepath, string filename, List<string> txtLines)
         {
-            List<string> list = new List<string>();
             try
             {
-                if (!Directory.Exists(filepatch))
+                if (!Directory.Exists(filepath))
                 {
-                    Directory.CreateDirectory(filepatch);
+                    Directory.CreateDirectory(filepath);
                 }
-                using (StreamWriter sw = new StreamWriter(filepatch + filename, false, Encoding.UTF8))
+                using (StreamWriter sw = new StreamWriter(filepath + filename, false, Encoding.UTF8))
                 {
                     foreach (string txt in txtLines)
                     {
@@ -219,20 +218,19 @@ namespace System
         /// <summary>
         /// txt写入，根据文件文本
         /// </summary>
-        /// <param name="filepatch"></param>
+        /// <param name="filepath"></param>
         /// <param name="filename"></param>
         /// <param name="text"></param>
         /// <returns></returns>
-        public static bool WritetxtFile(string filepatch, string filename, string text)
+        public static bool WritetxtFile(string filepath, string filename, string text)
         {
-            List<string> list = new List<string>();
             try
             {
-                if (!Directory.Exists(filepatch))
+                if (!Directory.Exists(filepath))
                 {
-                    Directory.CreateDirectory(filepatch);
+                    Directory.CreateDirectory(filepath);
                 }
-                using (StreamWriter sw = new StreamWriter(filepatch + filename, false, Encoding.UTF8))
+                using (StreamWriter sw = new StreamWriter(filepath + filename, false, Encoding.UTF8))
                 {
                     sw.Write(text);
                     sw.Close();
@@ -251,24 +249,24 @@ namespace System
 
         #region 日志文件写
 
-        private static readonly string AppFilepatch = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
+        private static readonly string AppFilepath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
 
-        private static bool Log(string subfilepatch, string logmessage)
+        private static bool Log(string subfilepath, string logmessage)
         {
             try
             {
-                string filepatch = AppFilepatch + "Log\\" + subfilepatch;
-                if (!Directory.Exists(filepatch))
+                string filepath = AppFilepath + "Log\\" + subfilepath;
+                if (!Directory.Exists(filepath))
                 {
-                    Directory.CreateDirectory(filepatch);
+                    Directory.CreateDirectory(filepath);
                 }
-                using (StreamWriter sw = new StreamWriter(filepatch + DateTime.Now.ToString("yyyyMMdd") + ".txt", true, Encoding.UTF8))
+                using (StreamWriter sw = new StreamWriter(filepath + DateTime.Now.ToString("yyyyMMdd") + ".txt", true, Encoding.UTF8))
                 {
                     sw.WriteLine(DateTime.Now.ToString() + " : " + logmessage);
                     sw.Close();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return false;
             }
