@@ -101,7 +101,7 @@ namespace System
             bool resreg = false;
             try
             {
-                DateTime dt = Convert.ToDateTime(datetm);
+                Convert.ToDateTime(datetm);
                 resreg = true;
             }
             catch
@@ -196,8 +196,7 @@ namespace System
         public static string DayOfWeek(DateTime curDay)
         {
             string[] weekday = new string[] { "星期日", "星期一", "星期二", "星期三", "星期四", "星期五", "星期六" };
-            string week = weekday[Convert.ToInt32(curDay.DayOfWeek)];
-            return week;
+            return weekday[Convert.ToInt32(curDay.DayOfWeek)];
         }
 
         /// <summary>
@@ -233,8 +232,7 @@ namespace System
         public static int GetMonthLastDate(int year, int month)
         {
             DateTime lastDay = new DateTime(year, month, new System.Globalization.GregorianCalendar().GetDaysInMonth(year, month));
-            int Day = lastDay.Day;
-            return Day;
+            return lastDay.Day;
         }
 
 
@@ -341,9 +339,9 @@ namespace System
         /// <returns></returns>
         public static DateTime UnixTimeToDateTime(long timeStamp)
         {
-            DateTime time = Convert.ToDateTime(TimeZone.CurrentTimeZone.ToLocalTime
-              (new DateTime(1970, 1, 1)));
-            long lTime = timeStamp * 10000;
+            DateTime time = TimeZone.CurrentTimeZone.ToLocalTime
+              (new DateTime(1970, 1, 1));
+            long lTime = timeStamp * TimeSpan.TicksPerMillisecond;
             TimeSpan toNow2 = new TimeSpan(lTime);
             return time.Add(toNow2);
         }

@@ -273,7 +273,7 @@ namespace System
             bool tf = false;
             try
             {
-                Double testdouble = Convert.ToDouble(strnum);
+                Convert.ToDouble(strnum);
                 tf = true;
             }
             catch
