@@ -94,7 +94,8 @@ namespace System
                 // Each UTF-16 code unit becomes uppercase hex without padding: "AB" gives "41 42",
                 // and "\n" gives "A".
                 int a = Convert.ToInt32(c1);
-                string s = String.Format("{0:X}", a); if (key == "")
+                string s = String.Format("{0:X}", a);
+                if (key == "")
                 {
                     key = s;
                 }
@@ -124,7 +125,8 @@ namespace System
                 // split by StrToHex does not convert back.
                 string s = char.ConvertFromUtf32(a);
                 //追加
-                Reads += s;            }
+                Reads += s;
+            }
 
             return Reads;
         }
@@ -177,7 +179,8 @@ namespace System
             {
                 // A lone last digit is read as a byte of its own.
                 hex = hex.Insert(hex.Length - 1, "0");
-            }            // 需要将 hex 转换成 byte 数组。             
+            }
+            // 需要将 hex 转换成 byte 数组。
             byte[] bytes = new byte[hex.Length / 2];
 
             for (int i = 0; i < bytes.Length; i++)
@@ -185,13 +188,15 @@ namespace System
                 try
                 {                   // 每两个字符是一个 byte。                    
                     bytes[i] = byte.Parse(hex.Substring(i * 2, 2),
-                    System.Globalization.NumberStyles.HexNumber);                }
+                    System.Globalization.NumberStyles.HexNumber);
+                }
                 catch
                 {                   // Rethrow an exception with custom message.                    
                     // Any pair that is not hex fails the whole call with ArgumentException.
                     throw new ArgumentException("hex is not a valid hex number!", "hex");
                 }
-            }            System.Text.Encoding chs = System.Text.Encoding.GetEncoding(charset);
+            }
+            System.Text.Encoding chs = System.Text.Encoding.GetEncoding(charset);
             return chs.GetString(bytes);
         }
         /// <summary>
@@ -340,7 +345,7 @@ namespace System
                 return "-------";
             }
             //[3]传入的参数乘以100取整数后，把它复制为字符串类型，并把归值给字符串型变量MSValue
-            MSValue = Convert.ToString(Convert.ToDecimal(Money * 100).ToString("#"));
+            MSValue = (Money * 100).ToString("#");
             //[4]求出字符串的长度，赋于数字型变量MNLen
             MNLen = MSValue.Length;
             //[5]通过循环把传入参数一位一位的按字符串进行代换，小写金额转换大写
