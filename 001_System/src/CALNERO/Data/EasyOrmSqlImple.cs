@@ -78,9 +78,8 @@ namespace CALNERO.Data
         }
         public void Close()
         {
-            DbConnection _conn = dbconn;
-            if (_conn != null && _conn.State != ConnectionState.Closed)
-                _conn.Close();
+            if (dbconn != null && dbconn.State != ConnectionState.Closed)
+                dbconn.Close();
             dbtran = null;
         }
         #endregion
@@ -557,7 +556,8 @@ namespace CALNERO.Data
         /// </summary>
         public DataTable ResultTable(DataSet ds)
         {
-            if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0) return null;            return ds.Tables[0];
+            if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0) return null;
+            return ds.Tables[0];
         }
 
         #endregion

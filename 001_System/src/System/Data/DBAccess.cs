@@ -530,9 +530,7 @@ namespace System.Data
                 Database db = DatabaseFactory.CreateDatabase();
                 DbCommand dbCommand = db.GetStoredProcCommand(storedProcName);
                 dbCommand.CommandTimeout = defOuttime;
-                int RowsEffective = db.ExecuteNonQuery(dbCommand);
-
-                return RowsEffective;
+                return db.ExecuteNonQuery(dbCommand);
             }
             catch (Exception ex)
             {
@@ -555,9 +553,7 @@ namespace System.Data
                 DbCommand dbCommand = db.GetStoredProcCommand(storedProcName);
                 BuildDBParameter(db, dbCommand, parameters);
                 dbCommand.CommandTimeout = defOuttime; 
-                int RowsEffective = db.ExecuteNonQuery(dbCommand);
-
-                return RowsEffective;
+                return db.ExecuteNonQuery(dbCommand);
             }
             catch (Exception ex)
             {
@@ -580,9 +576,7 @@ namespace System.Data
                 DbCommand dbCommand = db.GetStoredProcCommand(storedProcName);
                 BuildDBParameter(db, dbCommand, parameters);
                 dbCommand.CommandTimeout = Times;
-                int RowsEffective = db.ExecuteNonQuery(dbCommand);
-
-                return RowsEffective;
+                return db.ExecuteNonQuery(dbCommand);
             }
             catch (Exception ex)
             {
@@ -605,8 +599,7 @@ namespace System.Data
                 DbCommand dbCommand = db.GetSqlStringCommand(strSql);
                 db.AddInParameter(dbCommand, DBChar + "content", DbType.String, content);
                 dbCommand.CommandTimeout = defOuttime;
-                int RowsEffective = db.ExecuteNonQuery(dbCommand);
-                return RowsEffective;
+                return db.ExecuteNonQuery(dbCommand);
             }
             catch (Exception ex)
             {
@@ -629,8 +622,7 @@ namespace System.Data
                 DbCommand dbCommand = db.GetStoredProcCommand(strSql);
                 db.AddInParameter(dbCommand, DBChar + "content", DbType.String, content);
                 dbCommand.CommandTimeout = defOuttime;
-                object RowsEffective = db.ExecuteNonQuery(dbCommand); 
-                return RowsEffective;
+                return db.ExecuteNonQuery(dbCommand);
             }
             catch (Exception ex)
             {
@@ -653,8 +645,7 @@ namespace System.Data
                 DbCommand dbCommand = db.GetSqlStringCommand(strSql);
                 db.AddInParameter(dbCommand, DBChar + "image1", DbType.Binary, images);
                 dbCommand.CommandTimeout = defOuttime;
-                int RowsEffective = db.ExecuteNonQuery(dbCommand);
-                return RowsEffective;
+                return db.ExecuteNonQuery(dbCommand);
             }
             catch (Exception ex)
             {
@@ -761,8 +752,7 @@ namespace System.Data
                 Database db = DatabaseFactory.CreateDatabase();
                 DbCommand dbCommand = db.GetSqlStringCommand(strSql);
                 dbCommand.CommandTimeout = defOuttime;
-                IDataReader dr = db.ExecuteReader( dbCommand);
-                return dr;
+                return db.ExecuteReader( dbCommand);
             }
             catch (Exception ex)
             {
@@ -782,8 +772,7 @@ namespace System.Data
                 Database db = DatabaseFactory.CreateDatabase();
                 DbCommand dbCommand = db.GetSqlStringCommand(strSql);
                 dbCommand.CommandTimeout = times;
-                IDataReader dr = db.ExecuteReader(dbCommand);
-                return dr;
+                return db.ExecuteReader(dbCommand);
             }
             catch (Exception ex)
             {
@@ -805,8 +794,7 @@ namespace System.Data
                 DbCommand dbCommand = db.GetSqlStringCommand(strSql);
                 BuildDBParameter(db, dbCommand, cmdParms);
                 dbCommand.CommandTimeout = defOuttime;
-                IDataReader dr = db.ExecuteReader(dbCommand);
-                return dr;
+                return db.ExecuteReader(dbCommand);
             }
             catch (Exception ex)
             {
@@ -860,8 +848,7 @@ namespace System.Data
                 Database db = DatabaseFactory.CreateDatabase();
                 DbCommand dbCommand = db.GetSqlStringCommand(strSql);
                 dbCommand.CommandTimeout = Times;
-                DataSet ds = db.ExecuteDataSet(dbCommand);
-                return ds;
+                return db.ExecuteDataSet(dbCommand);
             }
             catch (Exception ex)
             {
@@ -889,8 +876,7 @@ namespace System.Data
                 DbCommand dbCommand = db.GetSqlStringCommand(strSql);
                 BuildDBParameter(db, dbCommand, cmdParms);
                 dbCommand.CommandTimeout = Times;
-                DataSet ds = db.ExecuteDataSet(dbCommand);
-                return ds;
+                return db.ExecuteDataSet(dbCommand);
             }
             catch (Exception ex)
             {
@@ -924,8 +910,7 @@ namespace System.Data
                  DbCommand dbCommand = db.GetStoredProcCommand(storedProcName);
                  BuildDBParameter(db, dbCommand, parameters);
                  dbCommand.CommandTimeout = Times;
-                 DataSet ds = db.ExecuteDataSet(dbCommand);
-                 return ds;
+                 return db.ExecuteDataSet(dbCommand);
             }
             catch (Exception ex)
             {

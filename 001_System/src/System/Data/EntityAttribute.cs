@@ -27,8 +27,6 @@ namespace System.Data
                  {
                      if (attr is TableKeyAttribute)
                      {
-                         TableKeyAttribute newatt = attr as TableKeyAttribute;
-                         if(newatt!=null)
                          return GetFieldName(p);
                      }
                  }
@@ -43,9 +41,7 @@ namespace System.Data
            {
                if (attr is TableKeyAttribute)
                {
-                   TableKeyAttribute newatt = attr as TableKeyAttribute;
-                   if (newatt != null)
-                       return true;
+                   return true;
                }
            }
            return false;
