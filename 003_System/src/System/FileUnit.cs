@@ -132,8 +132,7 @@ namespace System
         {
             string dir = GetDirectory(rptPath);
             string filename = GetFileNameNoExt(rptPath);
-            var rptNewPath = dir + @"\" + filename;
-            return rptNewPath;
+            return dir + @"\" + filename;
         }
         #endregion
 

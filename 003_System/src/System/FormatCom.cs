@@ -83,7 +83,7 @@ namespace System
         {
             // The double's text form is parsed. A value printed in exponent form, such as 1E+20,
             // does not parse and gives 0.
-            return ToInt((dounumber.ToString()));
+            return ToInt(dounumber.ToString());
         }
         //将类型转成int
         public static int ToInt(object obj)
@@ -119,7 +119,7 @@ namespace System
         //将Double转换成int
         public static int ToInt32(double dounumber)
         {
-            return ToInt((dounumber.ToString()));
+            return ToInt(dounumber.ToString());
         }
         //将类型转成int
         public static int ToInt32(object obj)
@@ -365,8 +365,7 @@ namespace System
             int strlen = str.Length;
             if (strlen < num)
             {
-                string sd = Leftzero(num - strlen) + str;
-                return sd;
+                return Leftzero(num - strlen) + str;
             }
             else
             {

@@ -152,13 +152,11 @@ namespace System
             // length is false.
             if (Id.Length == 18)
             {
-                bool check = CheckIDCard18(Id);
-                return check;
+                return CheckIDCard18(Id);
             } //18位复核
             else if (Id.Length == 15)
             {
-                bool check = CheckIDCard15(Id);
-                return check;
+                return CheckIDCard15(Id);
             } //15位复核
             else
             {
